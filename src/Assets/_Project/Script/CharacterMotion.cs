@@ -1,0 +1,26 @@
+using UnityEngine;
+
+public class CharacterMotion : MonoBehaviour
+{
+    Animator animator;
+	// Use this for initialization
+	void Start ()
+	{
+	    animator = GetComponent<Animator>();
+	}
+	
+	// Update is called once per frame
+	void Update ()
+	{
+
+	    float iInput = Input.GetAxis("Horizontal");
+	    Vector3 V = transform.localEulerAngles;
+	    if (iInput < 0)
+	        V.y = 180;
+	    else if (iInput > 0)
+	        V.y = 0;
+
+	    transform.localRotation = Quaternion.Euler(V);
+        animator.SetFloat("Forward", Mathf.Abs(iInput));
+	}
+}

@@ -1,0 +1,17 @@
+using UnityEngine;
+
+[ExecuteInEditMode]
+public class Follow : MonoBehaviour {
+
+	public Transform target;
+	public Vector3 offset;
+
+	void LateUpdate()
+	{
+		if(target)
+		{
+			transform.position = target.position + offset;
+		}
+	}
+
+}

@@ -1,0 +1,61 @@
+using UnityEngine;
+
+using Prj.Game;
+using Prj.Slide;
+
+using BO;
+using ELNOVO.Global;
+using ELNOVO.Manager;
+using ELNOVO.util;
+
+using Prj.Tuto;
+using Prj.UI;
+
+namespace Prj.Slide { 
+	public class ShopSld : BaseSlide {
+		public SldObjectShop[] SldObjList;
+
+		public override void OnShowSlide(bool callback, int iType=0) {
+			base.OnShowSlide(callback, iType);
+
+			SetDisplay();
+		}
+		public override void EndShowSlide() {
+			base.EndShowSlide();
+		}
+		public override void OnHideSlide(bool callback) {
+			base.OnHideSlide(callback);
+			
+		}
+		public override void OnHideSlideNow(bool callback) {
+			base.OnHideSlideNow(callback);
+		}
+		public override void OnReload() {
+			base.OnReload();
+			
+			SetDisplay();
+		}
+		
+		public override void SetDisplay() {
+			GLOBAL.bUpgrade[4] = false;
+
+			for(int i=0; i<2; i++) {
+				SldObjList[i].SetUpgrade();
+			}
+			
+			if(GLOBAL.bUpgrade[4]==true) {
+				gUpIcon.SetActive(true);
+				gUpIconSelected.SetActive(true);
+			}
+			else {
+				gUpIcon.SetActive(false);
+				gUpIconSelected.SetActive(false);
+			}
+		}
+		
+		public void TouchLevelUp() {
+			Debug.Log ("TouchLevelUp");
+			SetDisplay();
+		}
+	}
+}
