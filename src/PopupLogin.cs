@@ -5,7 +5,6 @@ using Prj.Slide;
 using ELNOVO.util;
 using ELNOVO.Global;
 using ELNOVO.Manager;
-using Prj.Facebook;
 
 namespace Prj.Popup
 {

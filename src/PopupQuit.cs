@@ -4,7 +4,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using ELNOVO.Manager;
 using Prj.UI;
-using Prj.Ads;
 using ELNOVO.Global;
 
 namespace Prj.Popup

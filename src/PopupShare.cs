@@ -3,7 +3,6 @@ using UnityEngine.UI;
 using Prj.UI;
 
 using ELNOVO.Manager;
-using Prj.Facebook;
 using ELNOVO.Global;
 using Prj.Slide;
 using Prj.Tuto;

@@ -49,7 +49,7 @@ namespace Prj.Game
             GLOBAL.MentalStat.fCurStat = GLOBAL.TouchEnergy;
             //현재 근육 개수 설정 (변하는 값이 근육임)
             UiMgr.Inst.SetMusclePoint();
-            SlideMgr.Inst.SlideList[(int)DEFINE.SLIDE.SLIDE_GAME].GetComponent<BaseSlide>().SetDisplay();
+            SlideMgr.Inst.SlideList[(int)DEFINE.SLIDE.SLIDE_MENTAL].GetComponent<BaseSlide>().SetDisplay();
 
             Analytics.Inst.onMentalLevelUp(GLOBAL.MentalStat.iLevel);
             GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.MENTAL_LEVELUP] = GLOBAL.MentalStat.iLevel;
@@ -89,7 +89,7 @@ namespace Prj.Game
             GLOBAL.fMoney -= DEFINE.SkillPrice[GLOBAL.skills[(int)skillType].iLevel - 1];
             GLOBAL.skills[(int)skillType].iLevel++;
 
-            SlideMgr.Inst.SlideList[(int)DEFINE.SLIDE.SLIDE_GAME].GetComponent<BaseSlide>().SetDisplay();
+            SlideMgr.Inst.SlideList[(int)DEFINE.SLIDE.SLIDE_MENTAL].GetComponent<BaseSlide>().SetDisplay();
             
             Analytics.Inst.onSkillLevelUp((int)skillType, GLOBAL.skills[(int)skillType].iLevel);
         }

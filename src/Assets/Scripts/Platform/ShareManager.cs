@@ -1,8 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
 using VoxelBusters.NativePlugins;
-using VoxelBusters.NativePlugins.Internal;
-using VoxelBusters.Utility;
 using ELNOVO.util;
 using ELNOVO.Global;
 

@@ -1,7 +1,6 @@
 using UnityEngine;
 
 using DG.Tweening;
-using BO;
 using ELNOVO.Global;
 using ELNOVO.util;
 

@@ -3,8 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 
-using BO;
-using BO.Game;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using ELNOVO.Platform;

@@ -3,7 +3,6 @@ using UnityEngine;
 using UnityEngine.UI;
 using DG.Tweening;
 
-using BO.Game;
 using ELNOVO.Global;
 using ELNOVO.util;
 using Prj.Game;

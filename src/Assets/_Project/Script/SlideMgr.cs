@@ -1,6 +1,5 @@
 using UnityEngine;
 using DG.Tweening;
-using BO;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using Prj.Game;
@@ -152,7 +151,7 @@ namespace Prj.Slide
         {
             GLOBAL.bSlideShow = false;
 
-            SlideList[(int) curIdx].OnHideSlide();
+            SlideList[(int) curIdx].OnHideSlide(false);
             gSlideList[(int) curIdx].SetActive(false);
 
             curIdx = DEFINE.SLIDE.NONE;

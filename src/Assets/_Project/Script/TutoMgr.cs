@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections;
-using BO;
 using ELNOVO.Global;
 using ELNOVO.Platform;
 using ELNOVO.util;

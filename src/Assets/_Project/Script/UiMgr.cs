@@ -4,7 +4,6 @@ using System.Collections.Generic;
 
 using DG.Tweening;
 using UnityEngine.UI;
-using BO;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using ELNOVO.util;

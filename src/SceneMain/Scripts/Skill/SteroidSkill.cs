@@ -7,7 +7,6 @@ using Prj.Slide;
 using Prj.Tuto;
 using Prj.UI;
 
-using BO;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using ELNOVO.util;

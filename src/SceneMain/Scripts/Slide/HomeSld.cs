@@ -3,7 +3,6 @@ using UnityEngine;
 using Prj.Game;
 using Prj.Slide;
 
-using BO;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using ELNOVO.Platform;

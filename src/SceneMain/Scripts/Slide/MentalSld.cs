@@ -4,7 +4,6 @@ using Prj.Game;
 using Prj.Slide;
 using Prj.Skill;
 
-using BO;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using ELNOVO.util;

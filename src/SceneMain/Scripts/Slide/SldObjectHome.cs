@@ -4,7 +4,6 @@ using UnityEngine.UI;
 using Prj.Game;
 using Prj.Slide;
 
-using BO;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using ELNOVO.Platform;
@@ -77,7 +76,7 @@ namespace Prj.Slide {
 				}	
 			}
 
-			SlideMgr.Inst.SlideList [(int)DEFINE.SLIDE.HOME].GetComponent<BaseSlide>().SetDisplay();
+			SlideMgr.Inst.SlideList [(int)DEFINE.SLIDE.SLIDE_HOME].GetComponent<BaseSlide>().SetDisplay();
 
 			GameMgr.Inst.StartGetMoney ();
 			GameMgr.Inst.StartGetEnergy ();

@@ -4,7 +4,6 @@ using Prj.Game;
 using Prj.UI;
 using Prj.Slide;
 
-using BO;
 using ELNOVO.Global;
 using ELNOVO.Manager;
 using ELNOVO.util;
