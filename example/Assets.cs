@@ -4,9 +4,9 @@ using Prj.Popup;
 using Prj.UI;
 using UnityEngine;
 using UnityEngine.UI;
-using static MuscleKing.Host.Make;
+using static Example.Make;
 
-namespace MuscleKing.Host
+namespace Example
 {
     /// <summary>
     /// The Resources assets the scripts load: popup prefabs, sound objects and clips, blank art placeholders.

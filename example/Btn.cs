@@ -1,7 +1,7 @@
 using System.Reflection;
 using UnityEngine;
 
-namespace MuscleKing.Host
+namespace Example
 {
     /// <summary>
     /// A button as the scene wires it: pressing it calls the handler sMethod on target (with iArg when it is 0 or more).

@@ -12,7 +12,7 @@ using Prj.Slide;
 using UnityEngine;
 using UnityEngine.UI;
 
-namespace MuscleKing.Host
+namespace Example
 {
     /// <summary>
     /// Does Unity's part: starts the player on the Logo scene, hands it taps, button presses and the back key,

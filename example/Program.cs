@@ -1,6 +1,6 @@
 using System;
 using System.IO;
-using MuscleKing.Host;
+using Example;
 
 // Muscle King on the Unity stand-in: reads commands from standard input, one a line.
 string save = Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "MuscleKing");

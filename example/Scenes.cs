@@ -13,9 +13,9 @@ using Prj.UI;
 using Prj.Util;
 using UnityEngine;
 using UnityEngine.UI;
-using static MuscleKing.Host.Make;
+using static Example.Make;
 
-namespace MuscleKing.Host
+namespace Example
 {
     /// <summary>
     /// What each scene holds, with the inspector values the scripts need.
