@@ -104,26 +104,22 @@ namespace Example
             var art = active.Where(g => g.GetComponent<Art>() != null).Select(g => g.name.Replace("(Clone)", "")).ToList();
             if (art.Count > 0) sb.AppendLine("art: " + string.Join(", ", art));
 
-            string last = null;
+            var lines = new List<(string, string)>();
             foreach (GameObject g in active)
             {
                 Text t = g.GetComponent<Text>();
+                Image img = g.GetComponent<Image>();
                 if (t != null && t.enabled && t.text.Length > 0)
                 {
-                    if (g.name == last) { sb.Append(" " + t.text); continue; }
-                    if (last != null) sb.AppendLine();
-                    sb.Append(g.name + ": " + t.text);
-                    last = g.name;
+                    if (lines.Count > 0 && lines[lines.Count - 1].Item1 == g.name)
+                        lines[lines.Count - 1] = (g.name, lines[lines.Count - 1].Item2 + " " + t.text);
+                    else
+                        lines.Add((g.name, t.text));
                 }
-                Image img = g.GetComponent<Image>();
-                if (img != null && img.enabled && img.fillAmount > 0f)
-                {
-                    if (last != null) sb.AppendLine();
-                    sb.Append(g.name + ": " + (int)Math.Round(img.fillAmount * 100) + "%");
-                    last = null;
-                }
+                else if (img != null && img.enabled && img.fillAmount > 0f && !g.name.StartsWith("float."))
+                    lines.Add((g.name, (int)Math.Round(img.fillAmount * 100) + "%"));
             }
-            if (last != null) sb.AppendLine();
+            foreach (var (name, text) in lines) sb.AppendLine(name + ": " + text);
             sb.AppendLine("buttons: " + string.Join(", ", Buttons().Select(b => b.sName).Distinct()));
             return sb.ToString();
         }

@@ -96,12 +96,16 @@ namespace Prj.Popup
             switch (type)
             {
                 case 0:
+                    ELNOVO.Platform.ShareManager.Inst.shareToFacebook();
                     break;
                 case 1:
+                    ELNOVO.Platform.ShareManager.Inst.shareToTwitter();
                     break;
                 case 2:
+                    ELNOVO.Platform.ShareManager.Inst.shareGeneric();
                     break;
             }
+            PopupMgr.Inst.HidePopup();
         }
         #endregion
     }

@@ -420,6 +420,7 @@ namespace Prj.Popup
             SetBgm();
             if (GLOBAL.bBGM == true)
             {
+                ELNOVO.Manager.SoundMgr.Inst.PlayBGM(SOUND.BGM_GAME);
             }
             else
             {

@@ -139,7 +139,7 @@ namespace Prj.Game
             yield return new WaitForSeconds(1.0f);
 
             if( ELNOVO.Global.GLOBAL.iSelectVehicle != -1 )
-                ELNOVO.Global.GLOBAL.fMoney += ELNOVO.Global.GLOBAL.WaitMoney + ELNOVO.Global.GLOBAL.WaitMoney * (T_BigInteger)ELNOVO.Global.DEFINE.iVehicleBuffVar[ELNOVO.Global.GLOBAL.iSelectVehicle] / (T_BigInteger)10;
+                ELNOVO.Global.GLOBAL.fMoney += ELNOVO.Global.GLOBAL.WaitMoney + ELNOVO.Global.GLOBAL.WaitMoney * (T_BigInteger)ELNOVO.Global.DEFINE.iVehicleBuffVar[ELNOVO.Global.GLOBAL.iSelectVehicle] / (T_BigInteger)100;
             else
                 ELNOVO.Global.GLOBAL.fMoney += ELNOVO.Global.GLOBAL.WaitMoney;
 
