@@ -48,11 +48,12 @@ namespace MuscleKing.Tests
             return save;
         }
 
-        /// Leaves the tutorial behind, as if the player had finished it before.
-        public static string GameAfterTutorial()
+        /// A game whose player finished the tutorial before and whose save holds what setup puts in.
+        public static string GameWith(Action setup = null)
         {
             string save = Game();
             GLOBAL.bTutoCompleted = true;
+            setup?.Invoke();
             return Restart(save);
         }
 
@@ -73,5 +74,16 @@ namespace MuscleKing.Tests
         public static bool OnScreen(string button) { return Host.Buttons().Any(b => b.sName == button); }
 
         public static string Screen() { return Host.Screen(); }
+
+        /// The text of the Text on screen under this name (null when none is on screen).
+        public static string Text(string name)
+        {
+            GameObject go = Engine.SceneObjects().FirstOrDefault(g => g.activeInHierarchy && g.name == name && g.GetComponent<UnityEngine.UI.Text>() != null);
+            return go?.GetComponent<UnityEngine.UI.Text>().text;
+        }
+
+        public static int Count(string name) { return Engine.SceneObjects().Count(g => g.activeInHierarchy && g.name == name); }
+
+        public static bool Shown(string name) { return Engine.SceneObjects().Any(g => g.activeInHierarchy && g.name.Replace("(Clone)", "") == name); }
     }
 }
