@@ -89,7 +89,7 @@ namespace Example
             for (int i = 0; i < 22; i++)
             {
                 string name = "achieve." + ((DEFINE.ACHIVEMENT)i).ToString().ToLower();
-                AchiveObj obj = Go(name, achive.gameObject).AddComponent<AchiveObj>();
+                AchiveObj obj = achive.achiveList[i] = Go(name, achive.gameObject).AddComponent<AchiveObj>();
                 obj.type = (DEFINE.ACHIVEMENT)i;
                 obj.tAchive = Txt(name, obj.gameObject);
                 obj.gStar = new GameObject[5];
