@@ -9,8 +9,10 @@ namespace UnityEngine
 {
     public class Object
     {
-        public string name;
+        string sName;
         internal bool bDestroyed;
+
+        public virtual string name { get { return sName; } set { sName = value; } }
 
         internal static bool Alive(Object o) { return !(o is null) && !o.bDestroyed; }
         public static bool operator ==(Object a, Object b) { return Alive(a) ? Alive(b) && ReferenceEquals(a, b) : !Alive(b); }
@@ -115,6 +117,7 @@ namespace UnityEngine
         internal GameObject go;
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
+        public override string name { get { return go.name; } set { go.name = value; } }
         public string tag { get { return go.tag; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
         public T[] GetComponents<T>() { return go.GetComponents<T>(); }
