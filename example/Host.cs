@@ -63,9 +63,20 @@ namespace Example
             Engine.Shutdown();
         }
 
+        /// The buttons that can be pressed now: active ones, and only the popup's while the popup blocker covers the screen.
         public static IEnumerable<Btn> Buttons()
         {
-            return Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Btn>());
+            var buttons = Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Btn>());
+            if (PopupMgr.Inst != null && PopupMgr.Inst.gBlocker.activeInHierarchy)
+                buttons = buttons.Where(b => Under(b.transform, PopupMgr.Inst.goParent.transform));
+            return buttons;
+        }
+
+        static bool Under(Transform t, Transform parent)
+        {
+            for (; t != null; t = t.parent)
+                if (t == parent) return true;
+            return false;
         }
 
         public static bool Press(string name)

@@ -48,6 +48,7 @@ namespace MuscleKing.Tests
             Assert.True(Play.Press("dron"));
             Play.Do("wait 0.5");
             Assert.Equal(DEFINE.POPUP.POPUP_AD, PopupMgr.Inst.curIdx);
+            Assert.False(Play.OnScreen("tab.mental"));
             Assert.True(Play.Press("ad.reward"));
             Play.Do("wait 0.5");
             Assert.Equal(DEFINE.POPUP.POPUP_AD_REWARD, PopupMgr.Inst.curIdx);
