@@ -68,17 +68,15 @@ namespace GoogleMobileAds.Api
         }
     }
 
-    public class InterstitialAd
+    /// What the full-screen ads share: a load answered on the next frame, and one show per load.
+    public class FullScreenAd
     {
-        readonly string unit;
-        bool bLoaded;
+        protected bool bLoaded;
         public event EventHandler<EventArgs> OnAdLoaded;
         public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdClosed;
 
-        public InterstitialAd(string adUnitId) { unit = adUnitId; }
-
-        public void LoadAd(AdRequest request)
+        protected void Load(string unit)
         {
             AdServer.Load(unit, () => { bLoaded = true; OnAdLoaded?.Invoke(this, EventArgs.Empty); },
                 e => OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = e }));
@@ -86,45 +84,42 @@ namespace GoogleMobileAds.Api
 
         public bool IsLoaded() { return bLoaded; }
 
-        public void Show()
+        protected bool Play(string what)
         {
-            if (!bLoaded) return;
+            if (!bLoaded) return false;
             bLoaded = false;
-            AdServer.Show("interstitial");
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            AdServer.Show(what);
+            return true;
         }
 
+        protected void Closed() { OnAdClosed?.Invoke(this, EventArgs.Empty); }
+    }
+
+    public class InterstitialAd : FullScreenAd
+    {
+        readonly string unit;
+        public InterstitialAd(string adUnitId) { unit = adUnitId; }
+        public void LoadAd(AdRequest request) { Load(unit); }
+        public void Show() { if (Play("interstitial")) Closed(); }
         public void Destroy() { bLoaded = false; }
     }
 
-    public class RewardBasedVideoAd
+    public class RewardBasedVideoAd : FullScreenAd
     {
         static RewardBasedVideoAd inst;
         public static RewardBasedVideoAd Instance { get { return inst ?? (inst = new RewardBasedVideoAd()); } }
 
-        bool bLoaded;
-        public event EventHandler<EventArgs> OnAdLoaded;
-        public event EventHandler<AdFailedToLoadEventArgs> OnAdFailedToLoad;
         public event EventHandler<EventArgs> OnAdStarted;
-        public event EventHandler<EventArgs> OnAdClosed;
         public event EventHandler<Reward> OnAdRewarded;
 
-        public void LoadAd(AdRequest request, string adUnitId)
-        {
-            AdServer.Load(adUnitId, () => { bLoaded = true; OnAdLoaded?.Invoke(this, EventArgs.Empty); },
-                e => OnAdFailedToLoad?.Invoke(this, new AdFailedToLoadEventArgs { Message = e }));
-        }
-
-        public bool IsLoaded() { return bLoaded; }
+        public void LoadAd(AdRequest request, string adUnitId) { Load(adUnitId); }
 
         public void Show()
         {
-            if (!bLoaded) return;
-            bLoaded = false;
-            AdServer.Show("rewarded video");
+            if (!Play("rewarded video")) return;
             OnAdStarted?.Invoke(this, EventArgs.Empty);
             OnAdRewarded?.Invoke(this, new Reward { Type = "reward", Amount = 1 });
-            OnAdClosed?.Invoke(this, EventArgs.Empty);
+            Closed();
         }
 
         internal static void Clear() { inst = null; AdServer.shown.Clear(); }
