@@ -21,6 +21,8 @@ namespace MuscleKing.Tests
             Assert.True(Play.OnScreen("mental.level") || Play.Text("mental.level") != null);
             Assert.Equal(1.75f, CharacterMgr.Inst.transform.localPosition.y, 3);
             Assert.Equal(636f, UiMgr.Inst.gFever.transform.localPosition.y, 3);
+            Transform sky = BgMgr.Inst.transform.GetChild(0).GetChild(0);
+            Assert.Equal(1.5f, sky.localPosition.y, 3);
             Assert.True(Play.OnScreen("close"));
 
             Play.Press("tab.job");
@@ -34,6 +36,7 @@ namespace MuscleKing.Tests
             Assert.Null(Play.Text("job.delivery.need"));
             Assert.Equal(0.5f, CharacterMgr.Inst.transform.localPosition.y, 3);
             Assert.Equal(470f, UiMgr.Inst.gFever.transform.localPosition.y, 3);
+            Assert.Equal(1f, sky.localPosition.y, 3);
             Assert.False(Play.OnScreen("close"));
         }
 

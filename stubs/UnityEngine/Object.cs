@@ -124,7 +124,7 @@ namespace UnityEngine
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
     }
 
-    public class Transform : Component, IEnumerable
+    public class Transform : Component
     {
         public Vector3 localPosition;
         public Vector3 localScale = Vector3.one;
@@ -136,7 +136,6 @@ namespace UnityEngine
         public Transform root { get { return parentT is null ? this : parentT.root; } }
         public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
-        public IEnumerator GetEnumerator() { return children.ToList().GetEnumerator(); }
 
         public Vector3 position
         {
@@ -183,8 +182,6 @@ namespace UnityEngine
                 Engine.Send(this, value ? "OnEnable" : "OnDisable");
             }
         }
-
-        public bool isActiveAndEnabled { get { return bEnabled && go.activeInHierarchy; } }
     }
 
     public class MonoBehaviour : Behaviour
@@ -196,7 +193,6 @@ namespace UnityEngine
             return Engine.StartRoutine(this, (IEnumerator)m.Invoke(this, null), methodName);
         }
         public void StopCoroutine(string methodName) { Engine.StopRoutines(this, methodName); }
-        public void StopAllCoroutines() { Engine.StopRoutines(this, null); }
     }
 
     public sealed class Coroutine
