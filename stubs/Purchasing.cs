@@ -157,20 +157,21 @@ namespace UnityEngine.Purchasing.Security
         string transactionID { get; }
     }
 
-    public class GooglePlayReceipt : IPurchaseReceipt
+    public class PurchaseReceipt : IPurchaseReceipt
     {
         public string productID { get; set; }
         public DateTime purchaseDate { get; set; }
         public string transactionID { get; set; }
+    }
+
+    public class GooglePlayReceipt : PurchaseReceipt
+    {
         public int purchaseState;
         public string purchaseToken;
     }
 
-    public class AppleInAppPurchaseReceipt : IPurchaseReceipt
+    public class AppleInAppPurchaseReceipt : PurchaseReceipt
     {
-        public string productID { get; set; }
-        public DateTime purchaseDate { get; set; }
-        public string transactionID { get; set; }
         public string originalTransactionIdentifier;
         public DateTime subscriptionExpirationDate;
         public DateTime cancellationDate;
