@@ -40,7 +40,7 @@ namespace Example
                 case "tap":
                     for (int i = 0, n = arg == null ? 1 : int.Parse(arg); i < n && !Engine.bQuit; i++)
                     {
-                        EasyTouch.Touch(new Vector2(UnityEngine.Screen.width / 2f, UnityEngine.Screen.height / 2f));
+                        EasyTouch.Touch();
                         Engine.Frame();
                     }
                     break;

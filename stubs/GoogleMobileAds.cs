@@ -38,8 +38,6 @@ namespace GoogleMobileAds.Api
 
     internal static class AdServer
     {
-        public static readonly List<string> shown = new List<string>();
-
         public static void Load(string unit, Action loaded, Action<string> failed)
         {
             Engine.Later(() =>
@@ -51,7 +49,6 @@ namespace GoogleMobileAds.Api
 
         public static void Show(string what)
         {
-            shown.Add(what);
             Engine.Print("[admob] " + what + " shown");
         }
     }
@@ -122,6 +119,6 @@ namespace GoogleMobileAds.Api
             Closed();
         }
 
-        internal static void Clear() { inst = null; AdServer.shown.Clear(); }
+        internal static void Clear() { inst = null; }
     }
 }

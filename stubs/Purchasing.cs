@@ -9,9 +9,9 @@ using System.Linq;
 
 namespace UnityEngine.Purchasing
 {
-    public enum ProductType { Consumable, NonConsumable, Subscription }
-    public enum FakeStoreUIMode { Default, StandardUser, DeveloperUser }
-    public enum AndroidStore { GooglePlay, AmazonAppStore, NotSpecified }
+    public enum ProductType { Consumable }
+    public enum FakeStoreUIMode { StandardUser }
+    public enum AndroidStore { GooglePlay }
     public enum PurchaseProcessingResult { Complete, Pending }
     public enum PurchaseFailureReason { PurchasingUnavailable, ExistingPurchasePending, ProductUnavailable, SignatureInvalid, UserCancelled, PaymentDeclined, DuplicateTransaction, Unknown }
     public enum InitializationFailureReason { PurchasingUnavailable, NoProductsAvailable, AppNotKnown }
@@ -47,7 +47,6 @@ namespace UnityEngine.Purchasing
     public class ProductDefinition
     {
         public string id;
-        public ProductType type;
     }
 
     public class Product
@@ -96,7 +95,7 @@ namespace UnityEngine.Purchasing
         public void SetPublicKey(string key) { }
         public ConfigurationBuilder AddProduct(string id, ProductType type, IDs storeIDs)
         {
-            products.Add(new Product { definition = new ProductDefinition { id = id, type = type } });
+            products.Add(new Product { definition = new ProductDefinition { id = id } });
             return this;
         }
     }

@@ -38,8 +38,7 @@ namespace UnityEngine
 
     public class ParticleSystem : Component
     {
-        public bool isPlaying { get; private set; }
-        public void Play(bool withChildren) { isPlaying = true; }
+        public void Play(bool withChildren) { }
     }
 
     public class Camera : Behaviour

@@ -50,7 +50,6 @@ namespace UnityEngine
         public string tag = "Untagged";
         public Transform transform { get; private set; }
 
-        public GameObject() : this("GameObject") { }
         public GameObject(string name) : this(name, true) { }
         internal GameObject(string name, bool bRoot)
         {
@@ -118,9 +117,7 @@ namespace UnityEngine
         public GameObject gameObject { get { return go; } }
         public Transform transform { get { return go.transform; } }
         public override string name { get { return go.name; } set { go.name = value; } }
-        public string tag { get { return go.tag; } }
         public T GetComponent<T>() { return go.GetComponent<T>(); }
-        public T[] GetComponents<T>() { return go.GetComponents<T>(); }
         public T GetComponentInChildren<T>() { return go.GetComponentInChildren<T>(); }
     }
 
@@ -134,7 +131,6 @@ namespace UnityEngine
 
         public Transform parent { get { return parentT; } set { SetParent(value); } }
         public Transform root { get { return parentT is null ? this : parentT.root; } }
-        public int childCount { get { return children.Count; } }
         public Transform GetChild(int i) { return children[i]; }
 
         public Vector3 position

@@ -5,7 +5,7 @@ using System.Collections.Generic;
 
 namespace UnityEngine.SocialPlatforms
 {
-    public enum TimeScope { Today, Week, AllTime }
+    public enum TimeScope { AllTime }
 
     public interface ILocalUser
     {

@@ -61,7 +61,6 @@ namespace UnityEngine
     {
         public static float time { get { return (float)Engine.time; } }
         public static float unscaledTime { get { return (float)Engine.unscaledTime; } }
-        public static float deltaTime { get { return Engine.STEP_MS / 1000f * Engine.timeScale; } }
         public static float timeScale { get { return Engine.timeScale; } set { Engine.timeScale = value; } }
     }
 
@@ -73,8 +72,8 @@ namespace UnityEngine
         public static float GetAxis(string axisName) { return Engine.axes.TryGetValue(axisName, out var v) ? v : 0f; }
     }
 
-    public enum RuntimePlatform { OSXPlayer, WindowsPlayer, IPhonePlayer, Android, LinuxPlayer, tvOS }
-    public enum SystemLanguage { Korean, English }
+    public enum RuntimePlatform { OSXPlayer, IPhonePlayer, Android, LinuxPlayer, tvOS }
+    public enum SystemLanguage { English }
 
     public static class Application
     {
@@ -90,7 +89,6 @@ namespace UnityEngine
     public static class Debug
     {
         public static void Log(object message) { Engine.Print("[log] " + message); }
-        public static void LogWarning(object message) { Engine.Print("[warning] " + message); }
         public static void LogError(object message) { Engine.Print("[error] " + message); }
     }
 
