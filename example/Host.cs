@@ -63,10 +63,12 @@ namespace Example
             Engine.Shutdown();
         }
 
-        /// The buttons that can be pressed now: active ones, and only the popup's while the popup blocker covers the screen.
+        /// The buttons that can be pressed now: active ones, none under a skill slot's MAX mark, and only the popup's
+        /// while the popup blocker covers the screen.
         public static IEnumerable<Btn> Buttons()
         {
-            var buttons = Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Btn>());
+            var buttons = Engine.SceneObjects().Where(g => g.activeInHierarchy).SelectMany(g => g.GetComponents<Btn>())
+                .Where(b => !(b.target is SldObjectSkill slot && slot.gBtnAble.activeInHierarchy));
             if (PopupMgr.Inst != null && PopupMgr.Inst.gBlocker.activeInHierarchy)
                 buttons = buttons.Where(b => Under(b.transform, PopupMgr.Inst.goParent.transform));
             return buttons;

@@ -165,8 +165,7 @@ namespace Example
             T skill = go.AddComponent<T>();
             skill.type = type;
             skill.tTime = Txt(name + ".time", go);
-            skill.tTime.enabled = false;
-            skill.gBgTimer = Go("TimerBg", go, false);
+            skill.gBgTimer = Go("TimerBg", go);
             skill.gLock = Txt(name + ".lock", go, "locked").gameObject;
             skill.gCooltime = Go("Cooltime", go, false);
             skill.imgGuage = Img(name + ".cooldown", skill.gCooltime);

@@ -29,6 +29,16 @@ namespace MuscleKing.Tests
             Assert.Equal(50, (int)GLOBAL.fMoney);
             Assert.Equal("12", Play.Text("upgrade.meditation.value"));
             Assert.False(Play.OnScreen("upgrade.meditation.up"));
+
+            Skill(DEFINE.SKILL.MEDITATION).iLevel = DEFINE.SKILL_MAX - 1;
+            GLOBAL.fMoney = 5000000;
+            Play.Press("close");
+            Play.Do("wait 1");
+            Play.Press("tab.mental");
+            Assert.True(Play.Press("upgrade.meditation.up"));
+            Assert.Equal("MAX", Play.Text("upgrade.meditation.max"));
+            Assert.False(Play.Press("upgrade.meditation.up"));
+            Assert.Equal(DEFINE.SKILL_MAX, Skill(DEFINE.SKILL.MEDITATION).iLevel);
         }
 
         [Fact]
@@ -118,6 +128,10 @@ namespace MuscleKing.Tests
             Assert.True(GLOBAL.fEnergy > energy);
             Play.Do("wait 7");
             Assert.True(Skill(DEFINE.SKILL.MEDITATION).bCooldown);
+            Play.Restart(save);
+            Play.Do("tap 1", "wait 1");
+            Assert.True(Skill(DEFINE.SKILL.MEDITATION).bCooldown);
+            Assert.Contains("skill.meditation.time: 0:", Play.Screen());
         }
 
         [Fact]
