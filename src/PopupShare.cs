@@ -106,6 +106,7 @@ namespace Prj.Popup
                     break;
             }
             PopupMgr.Inst.HidePopup();
+            GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.SNS_SHARE]++;
         }
         #endregion
     }

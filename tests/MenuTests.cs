@@ -35,6 +35,14 @@ namespace MuscleKing.Tests
             Play.Press("config.close");
             Assert.False(GLOBAL.bPopupShow);
 
+            Play.Do("tap " + DEFINE.FEVER_COUNT, "wait 0.5");
+            Assert.True(GLOBAL.bFever);
+            Play.Press("setup");
+            Play.Do("wait 0.5");
+            Play.Press("config.bgm");
+            Play.Press("config.bgm");
+            Assert.Contains("music: " + SOUND.BGM_GAME_FEVER, Play.Screen());
+
             Play.Restart(save);
             Assert.True(GLOBAL.bBGM);
             Assert.False(GLOBAL.bSFX);
@@ -86,6 +94,7 @@ namespace MuscleKing.Tests
             Assert.Equal(new[] { "FBShareComposer", "TwitterShareComposer", "ShareSheet" },
                 NPBinding.Sharing.shared.Select(s => s.Substring(0, s.IndexOf(':'))));
             Assert.All(NPBinding.Sharing.shared, s => Assert.EndsWith("image 500x822", s));
+            Assert.Equal(3, (int)GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.SNS_SHARE]);
             Assert.Equal(new object[] { "0", "1", "2" }, UnityEngine.Analytics.Analytics.events
                 .Where(e => e.Key == AnalyticsEventName.ATTEMPTED_SHARE).Select(e => e.Value[AnalyticsPropName.SHARE_PLATFORM]));
         }

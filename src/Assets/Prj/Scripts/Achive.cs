@@ -420,7 +420,7 @@ namespace Prj.Popup
             SetBgm();
             if (GLOBAL.bBGM == true)
             {
-                ELNOVO.Manager.SoundMgr.Inst.PlayBGM(SOUND.BGM_GAME);
+                ELNOVO.Manager.SoundMgr.Inst.PlayBGM(GLOBAL.bFever ? SOUND.BGM_GAME_FEVER : SOUND.BGM_GAME);
             }
             else
             {
