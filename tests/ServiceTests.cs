@@ -27,8 +27,13 @@ namespace MuscleKing.Tests
             Assert.True(AdmobMgr.showReward((ok, amount, type) => got = ok + " " + amount + " " + type));
             Assert.Equal("True 1 reward", got);
             Assert.False(AdmobMgr.canShowReward());
+            int stale = 0;
+            Assert.False(AdmobMgr.showReward((ok, amount, type) => stale++));
             Engine.Frame();
             Assert.True(AdmobMgr.canShowReward());
+            Assert.True(AdmobMgr.showReward((ok, amount, type) => got = "again"));
+            Assert.Equal("again", got);
+            Assert.Equal(0, stale);
         }
 
         [Fact]

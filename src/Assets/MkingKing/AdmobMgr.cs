@@ -314,7 +314,9 @@ namespace Platform
             if (Inst != null)
             {
                 Inst.rewardVideoEnded += _callback;
-                return Inst.showRewardAd();
+                if (Inst.showRewardAd())
+                    return true;
+                Inst.rewardVideoEnded -= _callback;
             }
             return false;
         }
