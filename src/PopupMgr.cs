@@ -199,7 +199,7 @@ namespace Prj.Popup
 
                 ShowPopup(idx, true);
 
-                m_RevPopupList.Clear();
+                m_RevPopupList.Remove(idx);
             }       
         }
         #endregion

@@ -68,6 +68,17 @@ namespace MuscleKing.Tests
             Play.Do("wait 4");
             Play.Press("setup");
             Assert.True(GLOBAL.bPopupShow);
+
+            Prj.Popup.PopupMgr.Inst.ShowPopup(DEFINE.POPUP.POPUP_SHARE);
+            Prj.Popup.PopupMgr.Inst.ShowPopup(DEFINE.POPUP.POPUP_ACHIVEMENT);
+            Play.Do("wait 0.5");
+            Play.Press("config.close");
+            Play.Do("wait 0.5");
+            Assert.Equal(DEFINE.POPUP.POPUP_SHARE, Prj.Popup.PopupMgr.Inst.curIdx);
+            Play.Press("share.close");
+            Play.Do("wait 0.5");
+            Assert.Equal(DEFINE.POPUP.POPUP_ACHIVEMENT, Prj.Popup.PopupMgr.Inst.curIdx);
+            Assert.True(GLOBAL.bPopupShow);
         }
     }
 }
