@@ -47,7 +47,7 @@ namespace MuscleKing.Tests
             Assert.Equal(2, (int)GLOBAL.WaitEnergy);
             Assert.Equal("2", Play.Text("hud.energyPerMin"));
             Assert.Equal("1", Play.Text("hud.musclePoints"));
-            Assert.Equal("126", Play.Text("muscle.chest.cost"));
+            Assert.Equal("66", Play.Text("muscle.chest.cost"));
             Play.Do("wait 1");
             Assert.Equal(start, chest.localScale.x);
 

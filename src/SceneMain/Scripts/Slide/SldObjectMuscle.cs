@@ -41,8 +41,8 @@ namespace Prj.Slide {
 				gMaxBtn.SetActive (true);
 			}
 			else {
-				GLOBAL.MuscleStat[(int)muscleType].fLevelUpCost += GLOBAL.MuscleStat[(int)muscleType].fLevelUpCost 
-					+ GLOBAL.MuscleStat[(int)muscleType].fLevelUpCost*DEFINE.iMuscleCostVar[GLOBAL.MuscleStat[(int)muscleType].iLevel]/100;
+				GLOBAL.MuscleStat[(int)muscleType].fLevelUpCost += 
+					GLOBAL.MuscleStat[(int)muscleType].fLevelUpCost*DEFINE.iMuscleCostVar[GLOBAL.MuscleStat[(int)muscleType].iLevel]/100;
 				
 				GLOBAL.MuscleStat[(int)muscleType].fPlusStat = GLOBAL.MuscleStat[(int)muscleType].fCurStat*DEFINE.iMuscleEpcVar[GLOBAL.MuscleStat[(int)muscleType].iLevel]/100;
 			}
