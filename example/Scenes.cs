@@ -170,7 +170,7 @@ namespace Example
             skill.gCooltime = Go("Cooltime", go, false);
             skill.imgGuage = Img(name + ".cooldown", skill.gCooltime);
             skill.imgGuageActive = Img(name + ".active", go);
-            skill.imgGuageActive.fillAmount = 0f;
+            skill.imgGuage.fillAmount = skill.imgGuageActive.fillAmount = 0f;
             if (skill is MeditationSkill med)
             {
                 med.gSkillObj = Go("MeditationEffect", go, false);

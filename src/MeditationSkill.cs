@@ -178,7 +178,7 @@ namespace Prj.Skill
             if ( GLOBAL.skills [ ( int )type ].fCooltime <= 0 ) {
                 GLOBAL.skills [ ( int )type ].bCooldown = false;
                 GLOBAL.skills [ ( int )type ].bActive = false;
-                imgGuage.fillAmount = 1.0f;
+                imgGuage.fillAmount = 0.0f;
             }
             else {
                 StartCoroutine ( "StartCoolTime" );

@@ -170,7 +170,7 @@ namespace Prj.Skill
             {
                 GLOBAL.skills[(int)type].bCooldown = false;
                 GLOBAL.skills[(int)type].bActive = false;
-                imgGuage.fillAmount = 1.0f;
+                imgGuage.fillAmount = 0.0f;
             }
             else
             {

@@ -64,6 +64,7 @@ namespace MuscleKing.Tests
             Play.Do("wait 60");
             Assert.False(Skill(DEFINE.SKILL.MEDITATION).bCooldown);
             Assert.False(Skill(DEFINE.SKILL.MEDITATION).bActive);
+            Assert.DoesNotContain("skill.meditation.cooldown", Play.Screen());
         }
 
         [Fact]
@@ -83,6 +84,9 @@ namespace MuscleKing.Tests
             energy = GLOBAL.fEnergy;
             Play.Do("wait 5");
             Assert.Equal(5 * 10, (int)(GLOBAL.fEnergy - energy));
+            Play.Do("wait 120");
+            Assert.False(Skill(DEFINE.SKILL.PROTEIN).bCooldown);
+            Assert.DoesNotContain("skill.protein.cooldown", Play.Screen());
         }
 
         [Fact]
@@ -108,6 +112,9 @@ namespace MuscleKing.Tests
             Play.Press("skill.steroid");
             Assert.Equal(300, (int)(GLOBAL.fEnergy - energy));
             Assert.Equal(1, (int)GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.AD_WATCH]);
+            Play.Do("wait 180");
+            Assert.False(Skill(DEFINE.SKILL.STEROID).bCooldown);
+            Assert.DoesNotContain("skill.steroid.cooldown", Play.Screen());
         }
 
         [Fact]
