@@ -38,11 +38,13 @@ namespace Example
             main.AddComponent<SceneMgr>();
             main.AddComponent<AnalyticsMgr>();
             main.AddComponent<Analytics>();
-            main.AddComponent<AdsMgr>();
+            AdsMgr ads = main.AddComponent<AdsMgr>();
+            ads.AND_ID = "android-game-id";
+            ads.IOS_ID = "ios-game-id";
             Platform.AdmobMgr admob = main.AddComponent<Platform.AdmobMgr>();
-            admob.bannerAdUnitAndroid = "ca-app-pub-3940256099942544/6300978111";
-            admob.interstitialAdUnitAndroid = "ca-app-pub-3940256099942544/1033173712";
-            admob.rewardAdUnitAndroid = "ca-app-pub-3940256099942544/5224354917";
+            admob.bannerAdUnitEditor = "ca-app-pub-3940256099942544/6300978111";
+            admob.interstitialAdUnitEditor = "ca-app-pub-3940256099942544/1033173712";
+            admob.rewardAdUnitEditor = "ca-app-pub-3940256099942544/5224354917";
             main.AddComponent<IapManager>();
             main.AddComponent<CloudSaveMgr>();
             GameCenterMgr gc = main.AddComponent<GameCenterMgr>();

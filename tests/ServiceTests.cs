@@ -47,13 +47,14 @@ namespace MuscleKing.Tests
             Assert.Equal(1, Count("[admob] rewarded video shown"));
             Assert.True(GLOBAL.skills[(int)DEFINE.SKILL.RECHARGE].bCooldown);
             Assert.Equal(2, (int)GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.AD_WATCH]);
+            Assert.Contains("[unityads] initialize android-game-id", Engine.log);
         }
 
         [Fact]
         public void AFailedRewardedLoadIsRetriedWithAGrowingDelay()
         {
             Play.Start(Play.NewSave());
-            GameObject.Find("MainMgr").GetComponent<AdmobMgr>().rewardAdUnitAndroid = "unused";
+            GameObject.Find("MainMgr").GetComponent<AdmobMgr>().rewardAdUnitEditor = "unused";
             Engine.Run(1);
             Assert.Equal(1, Count("[log] Preparing reward ad... "));
             Engine.Run(5);

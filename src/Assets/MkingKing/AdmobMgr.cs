@@ -58,9 +58,10 @@ namespace Platform
         {
             Inst = this;
             DontDestroyOnLoad(this.gameObject);
-            _currentInterstitialAdUnitID = interstitialAdUnitAndroid;
-            _currentBannerAdUnitID = bannerAdUnitAndroid;
-            _currentRewardAdUnitID = rewardAdUnitAndroid;
+            bool bIOS = Application.platform == RuntimePlatform.IPhonePlayer, bAndroid = Application.platform == RuntimePlatform.Android;
+            _currentInterstitialAdUnitID = bIOS ? interstitialAdUnitIOS : bAndroid ? interstitialAdUnitAndroid : interstitialAdUnitEditor;
+            _currentBannerAdUnitID = bIOS ? bannerAdUnitIOS : bAndroid ? bannerAdUnitAndroid : bannerAdUnitEditor;
+            _currentRewardAdUnitID = bIOS ? rewardAdUnitIOS : bAndroid ? rewardAdUnitAndroid : rewardAdUnitEditor;
             initialize();
         }
 

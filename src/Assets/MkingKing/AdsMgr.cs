@@ -24,7 +24,7 @@ public class AdsMgr : MonoBehaviour
 
     public void Init()
     {
-        Advertisement.Initialize(ID_UNITY, true);
+        Advertisement.Initialize(Application.platform == RuntimePlatform.IPhonePlayer ? IOS_ID : AND_ID, false);
     }
     void adPlayableEvent(bool playable)
     {
