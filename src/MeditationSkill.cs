@@ -18,7 +18,7 @@ namespace Prj.Skill
         public GameObject gSkillObj;
         public Text tTimer;
 
-        private T_BigInteger TouchEnergy = new T_BigInteger ();
+        private BigInteger TouchEnergy = new BigInteger ();
 
         public override void InvokeSkill ()
         {

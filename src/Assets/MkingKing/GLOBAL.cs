@@ -39,15 +39,15 @@ namespace ELNOVO.Global
         public static bool bCrossPromo = true;
 
         #region CHARACTER_STAT
-        public static T_BigInteger fEnergy;
-        public static T_BigInteger fMoney;
-        public static T_BigInteger TouchEnergy;
-        public static T_BigInteger WaitEnergy;
-        public static T_BigInteger WaitMoney;
+        public static BigInteger fEnergy;
+        public static BigInteger fMoney;
+        public static BigInteger TouchEnergy;
+        public static BigInteger WaitEnergy;
+        public static BigInteger WaitMoney;
         public static bool bEnergyStart;
         public static bool bMoneyStart;
-        public static T_BigInteger iMusclePoint;
-        public static T_BigInteger iMuscleUpCost;
+        public static BigInteger iMusclePoint;
+        public static BigInteger iMuscleUpCost;
         public static BaseStat[] MuscleStat;
         public static BaseStat MentalStat;
         public static int iMentalLevel;
@@ -73,16 +73,16 @@ namespace ELNOVO.Global
 
         public static bool[] bUpgrade;
         public static System.DateTime tRewardTime;
-        public static T_BigInteger biRewardMoney;
-        public static T_BigInteger biRewardEnergy;
+        public static BigInteger biRewardMoney;
+        public static BigInteger biRewardEnergy;
 
         public static bool bShowRewardPopup;
-        public static T_BigInteger biDailyCoin;
+        public static BigInteger biDailyCoin;
         public static int iRewardDay;
         public static int iRewardAllDay;
         public static string sNowdate;
 
-        public static T_BigInteger[] AchiveData;
+        public static BigInteger[] AchiveData;
         public static int[] AchiveLv;
 
         /// <summary>

@@ -274,13 +274,13 @@ namespace Prj.Popup
         public Text[] tReward;
 
         private int idx;            //1 = energy, 2 = money
-        private T_BigInteger tempReward;
+        private BigInteger tempReward;
         public override void OnShowPopup(bool callback)
         {
             base.OnShowPopup(callback);
             gReward[0].SetActive(false);
             gReward[1].SetActive(false);
-            tempReward = new T_BigInteger();
+            tempReward = new BigInteger();
             idx = Utils.RandomRange(1, 20) % 2;
             if(idx==1)
             {

@@ -21,14 +21,14 @@ namespace Prj.Game
         public GameObject gTextPrefab;
         public GameObject gTextParent;
 
-        private T_BigInteger TouchEnergy;
+        private BigInteger TouchEnergy;
 
         #region Init
 
         void Awake()
         {
             Inst = this;
-            TouchEnergy = new T_BigInteger();
+            TouchEnergy = new BigInteger();
             addTouchEvents();
         }
 
@@ -79,7 +79,7 @@ namespace Prj.Game
 
         //텍스트 다이렉션 추가
         //텍스트 오브젝트를 누르는 위치에 생성해서 1초 후 사라지게
-        public void TouchEff( T_BigInteger _TouchEnergy)
+        public void TouchEff( BigInteger _TouchEnergy)
         {
 
             gTextPrefab.SetActive(true);

@@ -40,7 +40,7 @@ namespace Prj.Game
             for ( int i = 0; i < 9; i++ )
             {
                 MuscleLevelUp ( (ELNOVO.Global.DEFINE.MUSCLE_UP)i, true );
-                ELNOVO.Global.GLOBAL.AchiveData [ 13 + i ] = (T_BigInteger)ELNOVO.Global.GLOBAL.MuscleStat [ i ].iLevel;
+                ELNOVO.Global.GLOBAL.AchiveData [ 13 + i ] = (BigInteger)ELNOVO.Global.GLOBAL.MuscleStat [ i ].iLevel;
             }
 
             SetJob ();

@@ -72,12 +72,12 @@ namespace ELNOVO.Manager
 
             ELNOVO.Global.GLOBAL.bJobUnlock = new bool[20];
 
-            ELNOVO.Global.GLOBAL.fEnergy = new T_BigInteger();
-            ELNOVO.Global.GLOBAL.fMoney = new T_BigInteger();
-            ELNOVO.Global.GLOBAL.iMusclePoint = new T_BigInteger();
-            ELNOVO.Global.GLOBAL.WaitEnergy = new T_BigInteger();
-            ELNOVO.Global.GLOBAL.WaitMoney = new T_BigInteger();
-            ELNOVO.Global.GLOBAL.TouchEnergy = new T_BigInteger();
+            ELNOVO.Global.GLOBAL.fEnergy = new BigInteger();
+            ELNOVO.Global.GLOBAL.fMoney = new BigInteger();
+            ELNOVO.Global.GLOBAL.iMusclePoint = new BigInteger();
+            ELNOVO.Global.GLOBAL.WaitEnergy = new BigInteger();
+            ELNOVO.Global.GLOBAL.WaitMoney = new BigInteger();
+            ELNOVO.Global.GLOBAL.TouchEnergy = new BigInteger();
 
             ELNOVO.Global.GLOBAL.skills = new Prj.Data.BaseSkillStat[4];
             for (int i = 0; i < 4; i++)
@@ -86,11 +86,11 @@ namespace ELNOVO.Manager
                 ELNOVO.Global.GLOBAL.skills[i].Init();
             }
 
-            ELNOVO.Global.GLOBAL.AchiveData = new T_BigInteger[22];
+            ELNOVO.Global.GLOBAL.AchiveData = new BigInteger[22];
             ELNOVO.Global.GLOBAL.AchiveLv = new int[22];
             for (int i = 0; i < 22; i++)
             {
-                ELNOVO.Global.GLOBAL.AchiveData[i] = new T_BigInteger();
+                ELNOVO.Global.GLOBAL.AchiveData[i] = new BigInteger();
                 ELNOVO.Global.GLOBAL.AchiveLv[i] = 0;
             }
 
@@ -135,7 +135,7 @@ namespace ELNOVO.Manager
                 {
                     if (ES2.Exists("AchiveData" + i))
                     {
-                        ELNOVO.Global.GLOBAL.AchiveData[i] = ES2.Load<T_BigInteger>("AchiveData" + i);
+                        ELNOVO.Global.GLOBAL.AchiveData[i] = ES2.Load<BigInteger>("AchiveData" + i);
                         ELNOVO.Global.GLOBAL.AchiveLv[i] = ES2.Load<int>("AchiveLv" + i);
                     }
                 }
@@ -174,16 +174,16 @@ namespace ELNOVO.Manager
 
                 ELNOVO.Global.GLOBAL.MyJob = (ELNOVO.Global.DEFINE.JOB)(ES2.Exists("MyJob") ? ES2.Load<int>("MyJob") : -1);
 
-                ELNOVO.Global.GLOBAL.fEnergy = ES2.Exists("fEnergy") ? ES2.Load<T_BigInteger>("fEnergy") : 0;
-                ELNOVO.Global.GLOBAL.fMoney = ES2.Exists("fMoney") ? ES2.Load<T_BigInteger>("fMoney") : 0;
+                ELNOVO.Global.GLOBAL.fEnergy = ES2.Exists("fEnergy") ? ES2.Load<BigInteger>("fEnergy") : 0;
+                ELNOVO.Global.GLOBAL.fMoney = ES2.Exists("fMoney") ? ES2.Load<BigInteger>("fMoney") : 0;
 
-                ELNOVO.Global.GLOBAL.iMusclePoint = ES2.Exists("iMusclePoint") ? ES2.Load<T_BigInteger>("iMusclePoint") : 0;
+                ELNOVO.Global.GLOBAL.iMusclePoint = ES2.Exists("iMusclePoint") ? ES2.Load<BigInteger>("iMusclePoint") : 0;
 
-                ELNOVO.Global.GLOBAL.WaitEnergy = ES2.Exists("WaitEnergy") ? ES2.Load<T_BigInteger>("WaitEnergy") : 0;
+                ELNOVO.Global.GLOBAL.WaitEnergy = ES2.Exists("WaitEnergy") ? ES2.Load<BigInteger>("WaitEnergy") : 0;
 
-                ELNOVO.Global.GLOBAL.WaitMoney = ES2.Exists("WaitMoney") ? ES2.Load<T_BigInteger>("WaitMoney") : 0;
+                ELNOVO.Global.GLOBAL.WaitMoney = ES2.Exists("WaitMoney") ? ES2.Load<BigInteger>("WaitMoney") : 0;
 
-                ELNOVO.Global.GLOBAL.TouchEnergy = ES2.Exists("TouchEnergy") ? ES2.Load<T_BigInteger>("TouchEnergy") : 1;
+                ELNOVO.Global.GLOBAL.TouchEnergy = ES2.Exists("TouchEnergy") ? ES2.Load<BigInteger>("TouchEnergy") : 1;
             }
             else
             {

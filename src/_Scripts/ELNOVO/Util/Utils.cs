@@ -10,12 +10,12 @@ namespace ELNOVO.util
         /// <summary>
         /// 큰 수를 단위로 줄여서 표시 (1234 -> 1.23K)
         /// </summary>
-        public static string formatNumberBI(T_BigInteger _val)
+        public static string formatNumberBI(BigInteger _val)
         {
             if (_val < 1000 && _val > -1000)
                 return _val.ToString();
 
-            string digits = T_BigInteger.Abs(_val).ToString();
+            string digits = BigInteger.Abs(_val).ToString();
             int unit = (digits.Length - 1) / 3;
             int head = digits.Length - unit * 3;
             string text = digits.Substring(0, head) + "." + digits.Substring(head, 2);

@@ -9,9 +9,9 @@ namespace Prj.Data
     public class BaseStat
     {
         public int iLevel;
-        public T_BigInteger fLevelUpCost;
-        public T_BigInteger fCurStat;
-        public T_BigInteger fPlusStat;
+        public BigInteger fLevelUpCost;
+        public BigInteger fCurStat;
+        public BigInteger fPlusStat;
         public bool bLevelUp;
 
         public void Init()
