@@ -83,7 +83,7 @@ namespace Prj.Game
         {
 
             gTextPrefab.SetActive(true);
-            GameObject gTouchTxt = GameObject.Instantiate(gTextPrefab, new Vector3(0, 0, 0), Quaternion.identity) as GameObject;
+            GameObject gTouchTxt = GameObject.Instantiate(gTextPrefab, new Vector3(0, 0, 0), Quaternion.identity);
             gTouchTxt.transform.SetParent(gTextParent.transform);
             gTouchTxt.transform.localPosition = new Vector3(0, 500, 0);
             gTouchTxt.transform.localScale = new Vector3(1, 1, 1);

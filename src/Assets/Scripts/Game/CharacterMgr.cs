@@ -40,7 +40,7 @@ namespace Prj.Game
             for ( int i = 0; i < 9; i++ )
             {
                 MuscleLevelUp ( (ELNOVO.Global.DEFINE.MUSCLE_UP)i, true );
-                ELNOVO.Global.GLOBAL.AchiveData [ 13 + i ] = (BigInteger)ELNOVO.Global.GLOBAL.MuscleStat [ i ].iLevel;
+                ELNOVO.Global.GLOBAL.AchiveData [ 13 + i ] = ELNOVO.Global.GLOBAL.MuscleStat [ i ].iLevel;
             }
 
             SetJob ();
@@ -251,7 +251,7 @@ namespace Prj.Game
             if ( bAlpha )
             {
                 tempColor = _go.GetComponent<SpriteRenderer> ().color;
-                tempColor = new Color ( tempColor.r, tempColor.g, tempColor.b, 1f * ( (float)_level / (float)ELNOVO.Global.DEFINE.MAX_LEVEL ) );
+                tempColor = new Color ( tempColor.r, tempColor.g, tempColor.b, 1f * ( (float)_level / ELNOVO.Global.DEFINE.MAX_LEVEL ) );
                 _go.GetComponent<SpriteRenderer> ().color = tempColor;
             }
 
@@ -321,7 +321,7 @@ namespace Prj.Game
             if ( _lev % 5 == 0 || bFirst )
             {
                 float scaleVal;
-                scaleVal = (float)1 / ELNOVO.Global.DEFINE.PUMP_AMOUNT * ( (float)_lev / (float)ELNOVO.Global.DEFINE.PUMP_LEVEL );
+                scaleVal = 1f / ELNOVO.Global.DEFINE.PUMP_AMOUNT * ( (float)_lev / ELNOVO.Global.DEFINE.PUMP_LEVEL );
                 vec = new Vector3 ( _preVec.x + ( _curVec.x - _preVec.x ) * scaleVal, _preVec.y + ( _curVec.y - _preVec.y ) * scaleVal, 1f );
             }
             else

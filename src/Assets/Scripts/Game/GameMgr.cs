@@ -70,7 +70,7 @@ namespace Prj.Game
             if ( ELNOVO.Global.GLOBAL.bEnergyStart )
                 return;
 
-            if ( ELNOVO.Global.GLOBAL.WaitEnergy != (BigInteger)0 )
+            if ( ELNOVO.Global.GLOBAL.WaitEnergy != 0 )
             {
                 ELNOVO.Global.GLOBAL.bEnergyStart = true;
                 StartCoroutine ( "GetEnergy" );
@@ -82,7 +82,7 @@ namespace Prj.Game
             if ( ELNOVO.Global.GLOBAL.bMoneyStart )
                 return;
 
-            if ( ELNOVO.Global.GLOBAL.WaitMoney != (BigInteger)0 )
+            if ( ELNOVO.Global.GLOBAL.WaitMoney != 0 )
             {
                 ELNOVO.Global.GLOBAL.bMoneyStart = true;
                 StartCoroutine ( "GetMoney" );
@@ -93,7 +93,7 @@ namespace Prj.Game
         {
             yield return new WaitForSeconds(ELNOVO.Global.DEFINE.DRON_APPEAR_TIME);
 
-            if ( ELNOVO.Global.GLOBAL.WaitEnergy == (BigInteger)0 )
+            if ( ELNOVO.Global.GLOBAL.WaitEnergy == 0 )
                 StartCoroutine("DronSet");
             else
                 AppearDron();
@@ -124,9 +124,9 @@ namespace Prj.Game
         {
             yield return new WaitForSeconds(1.0f);
             if( ELNOVO.Global.GLOBAL.iSelectBG != 0 )
-                ELNOVO.Global.GLOBAL.fEnergy += ELNOVO.Global.GLOBAL.WaitEnergy / (BigInteger)60 + ELNOVO.Global.GLOBAL.WaitEnergy * (BigInteger)ELNOVO.Global.DEFINE.iHomeBuffVar[ELNOVO.Global.GLOBAL.iSelectBG] / (BigInteger)6000;
+                ELNOVO.Global.GLOBAL.fEnergy += ELNOVO.Global.GLOBAL.WaitEnergy / 60 + ELNOVO.Global.GLOBAL.WaitEnergy * ELNOVO.Global.DEFINE.iHomeBuffVar[ELNOVO.Global.GLOBAL.iSelectBG] / 6000;
             else
-                ELNOVO.Global.GLOBAL.fEnergy += ELNOVO.Global.GLOBAL.WaitEnergy / (BigInteger)60;
+                ELNOVO.Global.GLOBAL.fEnergy += ELNOVO.Global.GLOBAL.WaitEnergy / 60;
             ELNOVO.Global.GLOBAL.AchiveData [ 9 ] = ELNOVO.Global.GLOBAL.fEnergy;
 
             UI.UiMgr.Inst.SetEnergy();
@@ -139,7 +139,7 @@ namespace Prj.Game
             yield return new WaitForSeconds(1.0f);
 
             if( ELNOVO.Global.GLOBAL.iSelectVehicle != -1 )
-                ELNOVO.Global.GLOBAL.fMoney += ELNOVO.Global.GLOBAL.WaitMoney + ELNOVO.Global.GLOBAL.WaitMoney * (BigInteger)ELNOVO.Global.DEFINE.iVehicleBuffVar[ELNOVO.Global.GLOBAL.iSelectVehicle] / (BigInteger)100;
+                ELNOVO.Global.GLOBAL.fMoney += ELNOVO.Global.GLOBAL.WaitMoney + ELNOVO.Global.GLOBAL.WaitMoney * ELNOVO.Global.DEFINE.iVehicleBuffVar[ELNOVO.Global.GLOBAL.iSelectVehicle] / 100;
             else
                 ELNOVO.Global.GLOBAL.fMoney += ELNOVO.Global.GLOBAL.WaitMoney;
 

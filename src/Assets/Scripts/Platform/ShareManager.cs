@@ -143,10 +143,9 @@ public class ShareManager : MonoBehaviour {
 	{
 		float _ratioX = Screen.width / referenceWidth;
 		float _ratioY = Screen.height / referenceHeight;
-		float _ratioY1 = _ratioY;
 		
 		Vector2 _targetPos = new Vector2(Screen.width / 2f, Screen.height * 0.42f);   
-		Vector2 _ratioExtent = new Vector2(_baseCaptureExtent.x * Mathf.Min(_ratioX, _ratioY), _baseCaptureExtent.y * _ratioY1);
+		Vector2 _ratioExtent = new Vector2(_baseCaptureExtent.x * Mathf.Min(_ratioX, _ratioY), _baseCaptureExtent.y * _ratioY);
 		Rect rect = new Rect(_targetPos.x - _ratioExtent.x, _targetPos.y - _ratioExtent.y, _ratioExtent.x * 2, _ratioExtent.y * 2);
 
 		Debug.Log("makePostImage:" + (rect));

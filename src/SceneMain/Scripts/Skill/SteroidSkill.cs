@@ -25,7 +25,7 @@ namespace Prj.Skill {
 
 			if(bUnlock==true && GLOBAL.skills[(int)type].bActive==false && GLOBAL.skills[(int)type].bCooldown==false) {
 				GLOBAL.skills[(int)type].bActive=true;
-				GLOBAL.fEnergy += GLOBAL.TouchEnergy*(BigInteger)DEFINE.iSkillVal[(int)type][GLOBAL.skills[(int)type].iLevel-1];
+				GLOBAL.fEnergy += GLOBAL.TouchEnergy*DEFINE.iSkillVal[(int)type][GLOBAL.skills[(int)type].iLevel-1];
 				GLOBAL.skills[(int)type].fCooltime = DEFINE.fSkillCoolTime[(int)type];
 				GLOBAL.skills[(int)type].bCooldown=true;
 				imgGuage.fillAmount=1.0f;

@@ -40,7 +40,7 @@ namespace Prj.Slide {
 		
 		public override void SetData ()
 		{
-			tEnergy.text = Utils.formatNumberBI((BigInteger)(DEFINE.iJobEarnMoney[(int)jobType] * 60));
+			tEnergy.text = Utils.formatNumberBI(DEFINE.iJobEarnMoney[(int)jobType] * 60);
 			tNeedPoint.text = DEFINE.iJobNeedPoint[(int)jobType]+"";
 
 			if(GLOBAL.MyJob==jobType) {
