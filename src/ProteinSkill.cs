@@ -30,7 +30,7 @@ namespace Prj.Skill
                 gBgTimer.SetActive(true);
                 gSkillObj.SetActive(true);
                 imgGuageActive.fillAmount = 1.0f;
-                GLOBAL.AchiveData[6]++;
+                GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.SKILL_USE]++;
                 StartCoroutine("StartSkill");
             }
         }

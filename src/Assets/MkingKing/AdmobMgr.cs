@@ -265,7 +265,7 @@ namespace Platform
             switch (AdsMgr.Inst.iType)
             {
                 case DEFINE.AD.AD_SKILL:
-                    ((RechargeSkill)SkillMgr.Inst.skills[3]).CompletedAd();
+                    ((RechargeSkill)SkillMgr.Inst.skills[(int)DEFINE.SKILL.RECHARGE]).CompletedAd();
                     break;
                 case DEFINE.AD.AD_MONEY:
                     break;

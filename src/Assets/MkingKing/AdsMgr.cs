@@ -52,13 +52,13 @@ public class AdsMgr : MonoBehaviour
         {
             var options = new ShowOptions { resultCallback = HandleShowResult };
             Advertisement.Show("rewardedVideo", options);
-            GLOBAL.AchiveData[5]++;
+            GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.AD_WATCH]++;
         }
         else
         {
             Debug.Log(string.Format("Ads not ready for placement '{0}'", "rewardedVideo"));
             Platform.AdmobMgr.Inst.showRewardAd();
-            GLOBAL.AchiveData[5]++;
+            GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.AD_WATCH]++;
         }
     }
 
@@ -71,7 +71,7 @@ public class AdsMgr : MonoBehaviour
                 switch (iType)
                 {
                     case DEFINE.AD.AD_SKILL:
-                        ((Prj.Skill.RechargeSkill)Prj.Skill.SkillMgr.Inst.skills[3]).CompletedAd();
+                        ((Prj.Skill.RechargeSkill)Prj.Skill.SkillMgr.Inst.skills[(int)DEFINE.SKILL.RECHARGE]).CompletedAd();
                         break;
                     case DEFINE.AD.AD_MONEY:
                         break;

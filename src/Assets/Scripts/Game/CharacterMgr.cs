@@ -40,7 +40,7 @@ namespace Prj.Game
             for ( int i = 0; i < 9; i++ )
             {
                 MuscleLevelUp ( (ELNOVO.Global.DEFINE.MUSCLE_UP)i, true );
-                ELNOVO.Global.GLOBAL.AchiveData [ 13 + i ] = ELNOVO.Global.GLOBAL.MuscleStat [ i ].iLevel;
+                ELNOVO.Global.GLOBAL.AchiveData [ ( int ) ELNOVO.Global.DEFINE.ACHIVEMENT.MUSCLE_QUAD + i ] = ELNOVO.Global.GLOBAL.MuscleStat [ i ].iLevel;
             }
 
             SetJob ();
@@ -318,7 +318,7 @@ namespace Prj.Game
         {
             Vector3 vec;
 
-            if ( _lev % 5 == 0 || bFirst )
+            if ( _lev % ELNOVO.Global.DEFINE.PUMP_LEVEL == 0 || bFirst )
             {
                 float scaleVal;
                 scaleVal = 1f / ELNOVO.Global.DEFINE.PUMP_AMOUNT * ( (float)_lev / ELNOVO.Global.DEFINE.PUMP_LEVEL );

@@ -127,7 +127,7 @@ namespace Prj.Game
                 ELNOVO.Global.GLOBAL.fEnergy += ELNOVO.Global.GLOBAL.WaitEnergy / 60 + ELNOVO.Global.GLOBAL.WaitEnergy * ELNOVO.Global.DEFINE.iHomeBuffVar[ELNOVO.Global.GLOBAL.iSelectBG] / 6000;
             else
                 ELNOVO.Global.GLOBAL.fEnergy += ELNOVO.Global.GLOBAL.WaitEnergy / 60;
-            ELNOVO.Global.GLOBAL.AchiveData [ 9 ] = ELNOVO.Global.GLOBAL.fEnergy;
+            ELNOVO.Global.GLOBAL.AchiveData [ ( int ) ELNOVO.Global.DEFINE.ACHIVEMENT.ENERGY ] = ELNOVO.Global.GLOBAL.fEnergy;
 
             UI.UiMgr.Inst.SetEnergy();
             Slide.SlideMgr.Inst.SetDisplay();
@@ -145,7 +145,7 @@ namespace Prj.Game
 
             UI.UiMgr.Inst.SetMoney();
 
-            ELNOVO.Global.GLOBAL.AchiveData [ 11 ] = ELNOVO.Global.GLOBAL.fMoney;
+            ELNOVO.Global.GLOBAL.AchiveData [ ( int ) ELNOVO.Global.DEFINE.ACHIVEMENT.MONEY ] = ELNOVO.Global.GLOBAL.fMoney;
             StartCoroutine("GetMoney");
         }
     }

@@ -67,7 +67,7 @@ namespace Prj.Slide
             }
             Prj.UI.UiMgr.Inst.SetMusclePoint();
 
-            SlideMgr.Inst.SlideList[4].GetComponent<BaseSlide>().SetDisplay();
+            SlideMgr.Inst.SlideList[(int)DEFINE.SLIDE.SLIDE_SHOP].GetComponent<BaseSlide>().SetDisplay();
         }
 
         public override void SetUpgrade()
@@ -90,7 +90,7 @@ namespace Prj.Slide
                         if (GLOBAL.iJewel >= 100)
                         {
                             gBtnAble.SetActive(true);
-                            GLOBAL.bUpgrade[4] = true;
+                            GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_SHOP] = true;
                         }
                         else
                             gBtnAble.SetActive(false);
@@ -108,7 +108,7 @@ namespace Prj.Slide
                     {
                         if (GLOBAL.iJewel >= 100)
                         {
-                            GLOBAL.bUpgrade[4] = true;
+                            GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_SHOP] = true;
                             gBtnAble.SetActive(true);
                         }
                         else

@@ -84,7 +84,7 @@ namespace Prj.Slide
             if (iType == 0)
             {
                 rect.localPosition = DEFINE.SLIDE_STARTPOS;
-                rect.DOLocalMoveY(-70f, DEFINE.SLIDE_IN_TIME);
+                rect.DOLocalMoveY(DEFINE.SLIDE_ANI_ENDPOS.y, DEFINE.SLIDE_IN_TIME);
                 gCloseBtn.SetActive(true);
             }
             else
@@ -109,7 +109,7 @@ namespace Prj.Slide
                 BgMgr.Inst.MoveDownBg();
                 UiMgr.Inst.MoveDown();
 
-                rect.DOLocalMoveY(-463f, DEFINE.SLIDE_IN_TIME).OnComplete(HideSlideEnd);
+                rect.DOLocalMoveY(DEFINE.SLIDE_STARTPOS.y, DEFINE.SLIDE_IN_TIME).OnComplete(HideSlideEnd);
                 gCloseBtn.SetActive(false);
                 HideUpAni();
                 HideSideObj();

@@ -34,7 +34,7 @@ namespace Prj.Skill {
 
 				StartCoroutine("StartCoolTime");
 
-				GLOBAL.AchiveData[6]++;
+				GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.SKILL_USE]++;
 
 			}
 		}

@@ -43,7 +43,7 @@ namespace Prj.Slide {
 		}
 		
 		public override void SetDisplay() {
-			GLOBAL.bUpgrade[3] = false;
+			GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_HOME] = false;
 
 			if(iSelectView==0) {
 				gView[0].SetActive(true);
@@ -70,7 +70,7 @@ namespace Prj.Slide {
 				}
 			}
 
-			if(GLOBAL.bUpgrade[3]==true) {
+			if(GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_HOME]==true) {
 				gUpIcon.SetActive(true);
 				gUpIconSelected.SetActive(true);
 				if(GLOBAL.bTutoCompleted==false && GLOBAL.bTutoProcess[9]==false && GLOBAL.bTuto==false) {

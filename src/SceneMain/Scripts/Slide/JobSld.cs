@@ -36,13 +36,13 @@ namespace Prj.Slide {
 		}
 		
 		public override void SetDisplay() {
-			GLOBAL.bUpgrade[2] = false;
+			GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_JOB] = false;
 
 			for(int i=0; i<SldObjList.Length; i++) {
 				SldObjList[i].SetUpgrade();
 			}
 
-			if(GLOBAL.bUpgrade[2]==true) {
+			if(GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_JOB]==true) {
 				gUpIcon.SetActive(true);
 				gUpIconSelected.SetActive(true);
 				if(GLOBAL.bTutoCompleted==false && GLOBAL.bTutoProcess[7]==false && GLOBAL.bTuto==false) {

@@ -37,7 +37,7 @@ namespace Prj.Slide {
 			SetDisplay();
 		}
 		public override void SetDisplay() {
-			GLOBAL.bUpgrade[0] = false;
+			GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_MENTAL] = false;
 
 			slot.SetUpgrade ();
 
@@ -47,7 +47,7 @@ namespace Prj.Slide {
 				skillSlot[i].SetUpgrade();
 			}
 
-			if(GLOBAL.bUpgrade[0]==true) {
+			if(GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_MENTAL]==true) {
 				gUpIcon.SetActive(true);
 				gUpIconSelected.SetActive(true);
 				if(GLOBAL.bTutoCompleted==false && GLOBAL.bTutoProcess[2]==false && GLOBAL.bTuto==false) {

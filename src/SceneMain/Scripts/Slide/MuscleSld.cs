@@ -36,12 +36,12 @@ namespace Prj.Slide {
 		}
 		
 		public override void SetDisplay() {
-			GLOBAL.bUpgrade[1] = false;
+			GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_MUSCLE] = false;
 			for(int i=0; i<SldObjList.Length; i++) {
 				SldObjList[i].SetUpgrade();
 			}
 
-			if(GLOBAL.bUpgrade[1]==true) {
+			if(GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_MUSCLE]==true) {
 				gUpIcon.SetActive(true);
 				gUpIconSelected.SetActive(true);
 				if(GLOBAL.bTutoCompleted==false && GLOBAL.bTutoProcess[5]==false && GLOBAL.bTuto==false) {

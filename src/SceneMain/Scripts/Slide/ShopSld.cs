@@ -36,13 +36,13 @@ namespace Prj.Slide {
 		}
 		
 		public override void SetDisplay() {
-			GLOBAL.bUpgrade[4] = false;
+			GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_SHOP] = false;
 
 			for(int i=0; i<2; i++) {
 				SldObjList[i].SetUpgrade();
 			}
 			
-			if(GLOBAL.bUpgrade[4]==true) {
+			if(GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_SHOP]==true) {
 				gUpIcon.SetActive(true);
 				gUpIconSelected.SetActive(true);
 			}

@@ -44,7 +44,7 @@ namespace Prj.Slide {
 
 					Analytics.Inst.onHomeLevelUp(iIdx);
 
-					GLOBAL.AchiveData[2]++;
+					GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.HOME_BUY]++;
 
 					if(GLOBAL.bTutoCompleted==false && GLOBAL.bTutoProcess[10]==false && GLOBAL.bTuto==true) {
 						TutoMgr.Inst.NextTuto();
@@ -72,7 +72,7 @@ namespace Prj.Slide {
 
 					Analytics.Inst.onVehiclesLevelUp(iIdx);
 
-					GLOBAL.AchiveData[3]++;
+					GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.VEHICLE_BUY]++;
 				}	
 			}
 
@@ -114,7 +114,7 @@ namespace Prj.Slide {
 				}
 				else {
 					if(GLOBAL.fMoney >= DEFINE.iHomeNeedPoint[iIdx]) {
-						GLOBAL.bUpgrade[3] = true;
+						GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_HOME] = true;
 						gBtn [1].SetActive (false);
 						gBtn [2].SetActive (false);
 					}	
@@ -141,7 +141,7 @@ namespace Prj.Slide {
 				}
 				else {
 					if(GLOBAL.fMoney >= DEFINE.iVehicleNeedPoint[iIdx]) {
-						GLOBAL.bUpgrade[3] = true;
+						GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_HOME] = true;
 						gBtn [1].SetActive (false);
 						gBtn [2].SetActive (false);
 

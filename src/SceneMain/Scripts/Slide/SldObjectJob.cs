@@ -55,7 +55,7 @@ namespace Prj.Slide {
 					if(DEFINE.iJobNeedPoint[(int)jobType]<=GLOBAL.iMusclePoint) {
 						gBtns[0].SetActive(true);
 						gBtns[1].SetActive(false);
-						GLOBAL.bUpgrade[2] = true;
+						GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_JOB] = true;
 					}
 					else {
 						gBtns[0].SetActive(false);

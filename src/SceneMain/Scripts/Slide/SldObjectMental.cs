@@ -70,7 +70,7 @@ namespace Prj.Slide {
 				gBtnAble.SetActive (true);
 				bLevelUp = true;
 
-				GLOBAL.bUpgrade[0] = true;
+				GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_MENTAL] = true;
 			}
 			else {
 				gBtnAble.SetActive (false);

@@ -65,7 +65,7 @@ namespace Prj.Slide {
 				GLOBAL.MuscleStat [(int)muscleType].bLevelUp = true;
 				gBtnAble.SetActive (true);
 
-				GLOBAL.bUpgrade[1] = true;
+				GLOBAL.bUpgrade[(int)DEFINE.SLIDE.SLIDE_MUSCLE] = true;
 			}
 			else {
 				GLOBAL.MuscleStat [(int)muscleType].bLevelUp = false;
