@@ -92,7 +92,7 @@ namespace ELNOVO.Global
         public static bool bTutoCompleted;
         public static bool[] bTutoProcess;
         public static int tutoIdx;
-        public static int tutoIdx1;
-        public static int tutoIdx2;
+        public static int tutoStageIdx;
+        public static int tutoSubIdx;
     }
 }

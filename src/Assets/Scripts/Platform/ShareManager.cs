@@ -70,26 +70,26 @@ public class ShareManager : MonoBehaviour {
 				break;
 			case 1:
 				Debug.Log("doing Twitter share...");
-			TwitterShareComposer _socialShareComposer1 = new TwitterShareComposer();
+			TwitterShareComposer _twitterShareComposer = new TwitterShareComposer();
 
-			_socialShareComposer1.AttachImage(_tex);
-			_socialShareComposer1.Text = "#Man in the hole";
-			_socialShareComposer1.URL = "https://www.facebook.com/examplestudiogames";
-			NPBinding.Sharing.ShowView(_socialShareComposer1, onSharingCompleted);
+			_twitterShareComposer.AttachImage(_tex);
+			_twitterShareComposer.Text = "#Man in the hole";
+			_twitterShareComposer.URL = "https://www.facebook.com/examplestudiogames";
+			NPBinding.Sharing.ShowView(_twitterShareComposer, onSharingCompleted);
 
 	
 			Analytics.Inst.onShareToTwitter();
 				break;
 			case 2:
-			ShareSheet _socialShareComposer2 = new ShareSheet();
-			_socialShareComposer2.AttachImage(_tex);
-			_socialShareComposer2.Text = "#Man in the hole";
-			_socialShareComposer2.URL = "https://www.facebook.com/examplestudiogames";
+			ShareSheet _shareSheet = new ShareSheet();
+			_shareSheet.AttachImage(_tex);
+			_shareSheet.Text = "#Man in the hole";
+			_shareSheet.URL = "https://www.facebook.com/examplestudiogames";
  
 			NPBinding.UI.SetPopoverPointAtLastTouchPosition();
 
 
-			NPBinding.Sharing.ShowView(_socialShareComposer2, onSharingCompleted);
+			NPBinding.Sharing.ShowView(_shareSheet, onSharingCompleted);
 
 			
 			Analytics.Inst.onShareToNative();
@@ -105,7 +105,7 @@ public class ShareManager : MonoBehaviour {
 		else {
 			iType = 2;
 		}
-		makePostImage1();
+		startShare();
 	}
 
 	public void shareToTwitter()
@@ -116,7 +116,7 @@ public class ShareManager : MonoBehaviour {
 		else {
 			iType = 2;
 		}
-		makePostImage1();
+		startShare();
 	}
 
 	
@@ -124,7 +124,7 @@ public class ShareManager : MonoBehaviour {
 	{
 	
 		iType = 2;
-		makePostImage1();
+		startShare();
 	}
 
 
@@ -134,7 +134,7 @@ public class ShareManager : MonoBehaviour {
 		Debug.Log(_res);
 	}
 
-	private void makePostImage1()
+	private void startShare()
 	{
 		StartCoroutine(delay());
 	}

@@ -13,14 +13,14 @@ public class CharacterMotion : MonoBehaviour
 	void Update ()
 	{
 
-	    float iInput = Input.GetAxis("Horizontal");
+	    float fInput = Input.GetAxis("Horizontal");
 	    Vector3 V = transform.localEulerAngles;
-	    if (iInput < 0)
+	    if (fInput < 0)
 	        V.y = 180;
-	    else if (iInput > 0)
+	    else if (fInput > 0)
 	        V.y = 0;
 
 	    transform.localRotation = Quaternion.Euler(V);
-        animator.SetFloat("Forward", Mathf.Abs(iInput));
+        animator.SetFloat("Forward", Mathf.Abs(fInput));
 	}
 }

@@ -41,9 +41,9 @@ namespace Prj.Tuto
                 gTuto = null;
             }
 
-            gTuto = Utils.LoadPrefabTuto(gameObject, GLOBAL.tutoIdx1, GLOBAL.tutoIdx2);
+            gTuto = Utils.LoadPrefabTuto(gameObject, GLOBAL.tutoStageIdx, GLOBAL.tutoSubIdx);
 
-            if (GLOBAL.tutoIdx1 == 0)
+            if (GLOBAL.tutoStageIdx == 0)
             {                
                 StartCoroutine("AutoNext");
             }
@@ -53,7 +53,7 @@ namespace Prj.Tuto
         {
             yield return new WaitForSeconds(2f);
 
-            if (GLOBAL.tutoIdx2 == 0)
+            if (GLOBAL.tutoSubIdx == 0)
             {
                 NextTuto();
                 SetTuto();
@@ -71,13 +71,13 @@ namespace Prj.Tuto
             GLOBAL.tutoIdx++;
 
             // 다음 인덱스로 처리
-            GLOBAL.tutoIdx2++;
-            if (DEFINE.TUTO_MAX_SUB[GLOBAL.tutoIdx1] < GLOBAL.tutoIdx2)
+            GLOBAL.tutoSubIdx++;
+            if (DEFINE.TUTO_MAX_SUB[GLOBAL.tutoStageIdx] < GLOBAL.tutoSubIdx)
             {
-                GLOBAL.tutoIdx1++;
-                GLOBAL.tutoIdx2 = 0;
+                GLOBAL.tutoStageIdx++;
+                GLOBAL.tutoSubIdx = 0;
                 
-                if (DEFINE.TUTO_MAX < GLOBAL.tutoIdx1)
+                if (DEFINE.TUTO_MAX < GLOBAL.tutoStageIdx)
                 {
                     GLOBAL.bTutoCompleted = true;
                 }

@@ -111,9 +111,9 @@ namespace ELNOVO.Manager
                 ELNOVO.Global.GLOBAL.bFirst = ES2.Exists("bFirst") ? ES2.Load<bool>("bFirst") : true;
                 ELNOVO.Global.GLOBAL.bTutoCompleted = ES2.Exists("bTutoCompleted") ? ES2.Load<bool>("bTutoCompleted") : false;
                 ELNOVO.Global.GLOBAL.tutoIdx = ES2.Exists("tutoIdx") ? ES2.Load<int>("tutoIdx") : 0;
-                ELNOVO.Global.GLOBAL.tutoIdx1 = ES2.Exists("tutoIdx1") ? ES2.Load<int>("tutoIdx1") : 0;
+                ELNOVO.Global.GLOBAL.tutoStageIdx = ES2.Exists("tutoIdx1") ? ES2.Load<int>("tutoIdx1") : 0;
 
-                ELNOVO.Global.GLOBAL.tutoIdx2 = ES2.Exists("tutoIdx2") ? ES2.Load<int>("tutoIdx2") : 0;
+                ELNOVO.Global.GLOBAL.tutoSubIdx = ES2.Exists("tutoIdx2") ? ES2.Load<int>("tutoIdx2") : 0;
 
                 for (int i = 0; i < 12; i++)
                 {
@@ -298,8 +298,8 @@ namespace ELNOVO.Manager
 
             ES2.Save(ELNOVO.Global.GLOBAL.bTutoCompleted, "bTutoCompleted");
             ES2.Save(ELNOVO.Global.GLOBAL.tutoIdx, "tutoIdx");
-            ES2.Save(ELNOVO.Global.GLOBAL.tutoIdx1, "tutoIdx1");
-            ES2.Save(ELNOVO.Global.GLOBAL.tutoIdx2, "tutoIdx2");
+            ES2.Save(ELNOVO.Global.GLOBAL.tutoStageIdx, "tutoIdx1");
+            ES2.Save(ELNOVO.Global.GLOBAL.tutoSubIdx, "tutoIdx2");
             for (int i = 0; i < 12; i++)
             {
                 ES2.Save(ELNOVO.Global.GLOBAL.bTutoProcess[i], "bTutoProcess" + i);

@@ -62,9 +62,9 @@ namespace ELNOVO.util
             return LoadPrefab(_parent, "JobImg/JobImg_" + formatNumber4(_job), Vector3.zero);
         }
 
-        public static GameObject LoadPrefabTuto(GameObject _parent, int _idx1, int _idx2)
+        public static GameObject LoadPrefabTuto(GameObject _parent, int _stage, int _sub)
         {
-            return LoadPrefab(_parent, "Tuto/Tuto_" + _idx1 + "_" + _idx2, Vector3.zero);
+            return LoadPrefab(_parent, "Tuto/Tuto_" + _stage + "_" + _sub, Vector3.zero);
         }
 
         public static GameObject LoadPopupPrefab(GameObject _parent, string _name)
