@@ -84,6 +84,7 @@ namespace Prj.Slide
                     tEnergy.text = Utils.formatNumberBI(GLOBAL.WaitEnergy * 300);
                     if (GLOBAL.WaitEnergy == 0)
                     {
+                        gBtnAble.SetActive(false);
                     }
                     else
                     {
