@@ -33,8 +33,6 @@ namespace Prj.Slide {
 					UiMgr.Inst.SetMoney();
 				}
 				else {
-					SoundMgr.Inst.PlaySFX (SOUND.SFX_LEVELUP4);
-
 					GLOBAL.fMoney -= DEFINE.iHomeNeedPoint[iIdx];
 					GLOBAL.bHomeUnlock[iIdx] = true;
 					GLOBAL.iSelectBG = iIdx;
@@ -61,8 +59,6 @@ namespace Prj.Slide {
 					UiMgr.Inst.SetMoney();
 				}
 				else {
-					SoundMgr.Inst.PlaySFX (SOUND.SFX_LEVELUP4);
-
 					GLOBAL.fMoney -= DEFINE.iVehicleNeedPoint[iIdx];
 					GLOBAL.bVehicleUnlock[iIdx] = true;
 					GLOBAL.iSelectVehicle = iIdx;
