@@ -65,6 +65,7 @@ namespace UnityEngine
         public bool isPlaying { get; private set; }
         public WebCamTexture() { name = "WebCamTexture"; width = 640; height = 480; }
         public void Play() { isPlaying = true; Engine.Print("[camera] playing"); }
+        public void Stop() { isPlaying = false; Engine.Print("[camera] stopped"); }
     }
 
     public class AudioClip : Object

@@ -15,6 +15,10 @@ public class CameraController : MonoBehaviour
 		plane.GetComponent<Renderer>().material.mainTexture = mCamera;
         mCamera.Play();
 	}
+
+	void OnDestroy () {
+		if (mCamera != null) mCamera.Stop();
+	}
   
   
   
