@@ -57,8 +57,8 @@ public class AdsMgr : MonoBehaviour
         else
         {
             Debug.Log(string.Format("Ads not ready for placement '{0}'", "rewardedVideo"));
-            Platform.AdmobMgr.Inst.showRewardAd();
-            GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.AD_WATCH]++;
+            if (Platform.AdmobMgr.Inst.showRewardAd())
+                GLOBAL.AchiveData[(int)DEFINE.ACHIVEMENT.AD_WATCH]++;
         }
     }
 
