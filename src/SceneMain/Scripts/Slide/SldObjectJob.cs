@@ -44,6 +44,7 @@ namespace Prj.Slide {
 			tNeedPoint.text = DEFINE.iJobNeedPoint[(int)jobType]+"";
 
 			if(GLOBAL.MyJob==jobType) {
+				gBtns[0].SetActive(false);
 				gBtns[1].SetActive(true);
 			}
 			else {
